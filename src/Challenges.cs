@@ -206,6 +206,7 @@ public class Challenges : MonoBehaviour
     public void ShowCurrentChallenge()
     {
         StartCoroutine("SwitchCurrentChallengeTextRoutine");
+        StartCoroutine("FadeInCurrentChallenge");
     }
 
     private IEnumerator SwitchCurrentChallengeTextRoutine()

@@ -38,6 +38,7 @@ public class ShotCountText : MonoBehaviour
         cg.alpha = 1;
         transform.localScale = Vector3.zero;
         StartCoroutine("FlashRoutine");
+        StartCoroutine("HideShowShotCountRoutine");
     }
 
     /// <summary>
