@@ -120,11 +120,11 @@ public static class Example
 	/// <summary>Runs one line of the player's input: frames, a touch, a tap or a look at an object.</summary>
 	public static void Run(string[] words)
 	{
-		GameObject target = words.Length > 1 && words[0] is "tap" or "show" ? GameObject.Find(words[1]) : null;
 		if (words.Length == 0)
-		{
-		}
-		else if (words.Length > 1 && words[0] is "tap" or "show" && target == null)
+			return;
+		bool named = words.Length > 1 && words[0] is "tap" or "show";
+		GameObject target = named ? GameObject.Find(words[1]) : null;
+		if (named && target == null)
 		{
 			Console.WriteLine("No object is named " + words[1]);
 		}
