@@ -21,7 +21,7 @@ public class CanvasTransitions : MonoBehaviour {
 		Vector3 tmp = transform.position;
 
 		if (moveVertical) {
-			tmp.y += Screen.width;
+			tmp.y += Screen.height;
 		} else {
 			tmp.x = -Screen.width;
 		}

@@ -23,11 +23,13 @@ public class SettingsMenu : MonoBehaviour
     bool showing;
     bool moving;
     bool showGDPR;
+    bool gdprShown;
 
     void Start()
     {
-        // showGDPR stays false until this callback runs. The slides read it live, so the consent
-        // button only slides and fades in once the answer has arrived.
+        // showGDPR stays false until this callback runs. Each show keeps it in gdprShown, so the
+        // consent button only slides and fades in once the answer has arrived, and the hide that
+        // follows undoes that same show.
         VoodooSauce.RequestGdprApplicability(GDPRCallback);
         vibrateButton = GameObject.Find("VibrateButton");
         restorePurchasesButton = GameObject.Find("RestorePurchasesButton");
@@ -115,10 +117,11 @@ public class SettingsMenu : MonoBehaviour
     IEnumerator ShowRoutine()
     {
         moving = true;
+        gdprShown = showGDPR;
 
         // While the row is out with the consent button, the top menu is hidden and unclickable.
         // HideRoutine restores it.
-        if (showGDPR)
+        if (gdprShown)
         {
             CanvasGroup topMenuCG = GameObject.Find("TopMenu").GetComponent<CanvasGroup>();
             topMenuCG.alpha = 0;
@@ -145,7 +148,7 @@ public class SettingsMenu : MonoBehaviour
             restorePurchasesButtonCG.alpha = i / 12.0f;
             soundButtonCG.transform.position += new Vector3(-3 * moveAmount, 0, 0);
             soundButtonCG.alpha = i / 12.0f;
-            if (showGDPR)
+            if (gdprShown)
             {
                 gdprButton.transform.position += new Vector3(-4 * moveAmount, 0, 0);
                 gdprButtonCG.alpha = i / 12.0f;
@@ -158,7 +161,7 @@ public class SettingsMenu : MonoBehaviour
         restorePurchasesButtonCG.blocksRaycasts = true;
         vibrateButtonCG.blocksRaycasts = true;
         soundButtonCG.blocksRaycasts = true;
-        if (showGDPR)
+        if (gdprShown)
         {
             gdprButtonCG.blocksRaycasts = true;
         }
@@ -171,7 +174,7 @@ public class SettingsMenu : MonoBehaviour
     {
         moving = true;
 
-        if (showGDPR)
+        if (gdprShown)
         {
             CanvasGroup topMenuCG = GameObject.Find("TopMenu").GetComponent<CanvasGroup>();
             topMenuCG.alpha = 1;
@@ -187,7 +190,7 @@ public class SettingsMenu : MonoBehaviour
         restorePurchasesButtonCG.blocksRaycasts = false;
         vibrateButtonCG.blocksRaycasts = false;
         soundButtonCG.blocksRaycasts = false;
-        if (showGDPR)
+        if (gdprShown)
         {
             gdprButtonCG.blocksRaycasts = false;
         }
@@ -200,7 +203,7 @@ public class SettingsMenu : MonoBehaviour
             restorePurchasesButtonCG.alpha = (12 - i) / 12.0f;
             soundButtonCG.transform.position += new Vector3(3 * moveAmount, 0, 0);
             soundButtonCG.alpha = (12 - i) / 12.0f;
-            if (showGDPR)
+            if (gdprShown)
             {
                 gdprButton.transform.position += new Vector3(4 * moveAmount, 0, 0);
                 gdprButtonCG.alpha = (12 - i) / 12.0f;

@@ -37,6 +37,9 @@ public class ShotCountText : MonoBehaviour
     {
         cg.alpha = 1;
         transform.localScale = Vector3.zero;
+        // A flash still running is stopped, so only the newest drives the text and the dots.
+        StopCoroutine("FlashRoutine");
+        StopCoroutine("HideShowShotCountRoutine");
         StartCoroutine("FlashRoutine");
         StartCoroutine("HideShowShotCountRoutine");
     }

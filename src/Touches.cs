@@ -107,6 +107,16 @@ public class Touches : MonoBehaviour
 		else
 		{
 			HideStartingPointDot();
+
+			// A release while paused or in the side menu ends the drag without a shot.
+			if(Input.GetMouseButtonUp(0))
+			{
+				mouseDown = false;
+				pointer.Set(0.0f, 0.0f);
+				lastPoint = Vector2.zero;
+				lastPoint2 = Vector2.zero;
+				lastPoint3 = Vector2.zero;
+			}
 		}
 	}
 

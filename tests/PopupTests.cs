@@ -83,8 +83,12 @@ public class PopupTests : Scene
 		Open();
 		Transform panel = TransformOf("ChallengeCompleted");
 		panel.position = new Vector3(540, 960, 0);
+		// A vertical panel starts a screen height above its resting place, where MoveOutTop leaves it.
+		CanvasTransitions top = new GameObject("TopPanel").AddComponent<CanvasTransitions>();
+		(top.moveVertical, top.transform.position) = (true, new Vector3(540, 960, 0));
 		Frames(1);
 		Assert.Equal(-Screen.width, panel.position.x);
+		Assert.Equal(2880, top.transform.position.y);
 		(string, float, float)[] slides = { ("MoveInLeft", 540, 960), ("MoveOutLeft", -540, 960), ("MoveInRight", 540, 960), ("MoveOutRight", 1620, 960), ("MoveInLeft", 540, 960), ("MoveOutTop", 540, 2880), ("MoveInTopInstant", 540, 960), ("MoveOutTop", 540, 2880), ("MoveInTop", 540, 960) };
 		foreach ((string slide, float x, float y) in slides)
 		{

@@ -104,16 +104,20 @@ namespace UnityEngine
 		/// <summary>Runs the named IEnumerator method up to its first yield, then once a frame.</summary>
 		public Coroutine StartCoroutine(string methodName)
 		{
-			Coroutine routine = new Coroutine { owner = this, steps = (IEnumerator)Call(methodName) };
+			Coroutine routine = new Coroutine { owner = this, name = methodName, steps = (IEnumerator)Call(methodName) };
 			if (routine.Step())
 				Application.coroutines.Add(routine);
 			return routine;
 		}
+
+		/// <summary>Stops every coroutine this behaviour started under that name.</summary>
+		public void StopCoroutine(string methodName) => Application.coroutines.RemoveAll(r => r.owner == this && r.name == methodName);
 	}
 
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
+		internal string name;
 		internal IEnumerator steps;
 		internal int lastFrame;
 		internal double resumeAt;
