@@ -45,12 +45,12 @@ public class Combo : MonoBehaviour
         // degrees. frames must be above 0, or the division gives NaN.
         for (int i = 0; i <= frames; i++)
         {
-            transform.localScale = Vector3.one * scaleCurve.Evaluate((float)i / (float)frames);
+            transform.localScale = Vector3.one * scaleCurve.Evaluate((float)i / frames);
             if (i < 0.2f * frames)
             {
                 transform.Rotate(new Vector3(0f, 0f, rotateAmount));
             }
-            cg.alpha = 1f - (float)i / (float)frames;
+            cg.alpha = 1f - (float)i / frames;
             yield return null;
         }
         transform.localScale = Vector3.zero;

@@ -81,9 +81,7 @@ public class CrossSceneData : MonoBehaviour {
 		PlayerPrefs.SetInt ("CoinsCount", coinsCount);
 	}
 	public float GetCoinsPercent(){
-		int curc = GetCurrentCoinsCount();
-		int next = GetNextCoinsCount();
-		return (float)curc / (float)next;
+		return (float)GetCurrentCoinsCount() / GetNextCoinsCount();
 	}
 	/// <summary>
 	/// Coins earned inside the current band; 55 coins gives 5 of the 40 between 50 and 90. At 50000

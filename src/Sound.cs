@@ -9,7 +9,7 @@ public class Sound : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		Object.DontDestroyOnLoad((Object)this);
+		Object.DontDestroyOnLoad(this);
 	}
 
 	// Use this for initialization

@@ -8,7 +8,7 @@ public class StartTop : MonoBehaviour
 		Vector3 pos = this.gameObject.transform.position;
 		// Places the object at the top edge for a camera 10 units wide, plus one; e.g. 1920x1080
 		// gives 18.8.
-		float customCameraSize = 10.0f * ((float)Screen.height/(float)Screen.width) + 1;
+		float customCameraSize = 10.0f * ((float)Screen.height/Screen.width) + 1;
 		pos.y = customCameraSize;
 		this.gameObject.transform.position = pos;
 	}
