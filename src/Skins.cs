@@ -21,7 +21,6 @@ public class Skins : MonoBehaviour
 		int currentLevel = CrossSceneData.theCrossSceneData.GetLevel();
 		GameObject.Find("CurrentLevelText").GetComponent<Text>().text = currentLevel.ToString();
 
-		currentCannon = PlayerPrefs.GetInt("CurrentCannon");
 		int lastLevel = PlayerPrefs.GetInt("LastLevel");
 		// Reaching a new level of 24 or below auto-selects the newest skin, one below the level;
 		// e.g. first arriving at level 5 selects index 4. Revisiting an old level keeps the
